@@ -76,18 +76,19 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ReportScoreAddsToTheLoadedScoreAndNeedsOne()
+		public void ReportScoreAddsEachScoreToTheRunningTotal()
 		{
 			const string board = "com.selredor.waterdropman.journeyrankinglist";
 			string scores = "";
-			new IOSUtil().ReportScore(30);
-			Social.LoadScores(board, loaded => scores = loaded.Length.ToString());
-			Assert.Equal("0", scores);
+			IOSUtil social = new IOSUtil();
+			social.ReportScore(30);
+			social.ReportScore(40);
+			Social.LoadScores(board, loaded => scores = loaded[0].formattedValue);
+			Assert.Equal("70", scores);
 
-			Social.ReportScore(120, board, success => { });
 			new IOSUtil().ReportScore(30);
 			Social.LoadScores(board, loaded => scores = loaded[0].formattedValue);
-			Assert.Equal("150", scores);
+			Assert.Equal("100", scores);
 		}
 	}
 }

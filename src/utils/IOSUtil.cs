@@ -124,9 +124,10 @@ namespace com.selredor.utils
 				try
 				{
 					// Reports a running total: the loaded score plus the new score, e.g. "120"
-					// plus 30 reports 150. If _Score is null or not a plain integer, Parse throws,
-					// the catch absorbs it, and nothing is reported.
-					long end = long.Parse(_Score) + score;
+					// plus 30 reports 150; with no score loaded the total starts at 0. If _Score is
+					// not a plain integer, Parse throws, the catch absorbs it, and nothing is reported.
+					long end = long.Parse(_Score ?? "0") + score;
+					_Score = end.ToString();
 					Social.ReportScore(end, JOURNEY_RANKING_LIST_ID, HandleScoreReported);
 				}
 				catch

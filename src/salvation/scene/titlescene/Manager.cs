@@ -19,6 +19,11 @@ namespace com.selredor.salvation.scene.titlescene
 		/// </summary>
 		public Transform GoOnText;
 
+		/// <summary>
+		/// 是否已开始淡出
+		/// </summary>
+		private bool _IsFadingOut;
+
 		//返回场景管理器静态实例
 		public static Manager Instance()
 		{
@@ -52,8 +57,8 @@ namespace com.selredor.salvation.scene.titlescene
 			{
 				GoOnText.gameObject.SetActive(true);
 
-				// Any touch counts, but only after init has finished.
-				if (Input.touchCount != 0)
+				// Any touch counts, but only after init has finished and once.
+				if (Input.touchCount != 0 && !_IsFadingOut)
 				{
 					FadeOut();
 				}
@@ -78,6 +83,7 @@ namespace com.selredor.salvation.scene.titlescene
 		/// </summary>
 		public void FadeOut()
 		{
+			_IsFadingOut = true;
 			iTween.CameraFadeAdd();
 			Hashtable ht = new Hashtable();
 			ht.Add("amount", 0.5f);
